@@ -26,16 +26,16 @@ public class GameStateController : MonoBehaviour
 
             // gamePaused flips on each Escape. The PlayerController panel is shown only on the
             // branch that sets time to 0.
-            if (this.gamePaused)
+            if (!this.gamePaused)
             {
                 canvasManager.ActivateCanvas(CanvasType.PlayerController);
                 Time.timeScale = 0;
-                this.gamePaused = false;
+                this.gamePaused = true;
             }
             else
             {
                 Time.timeScale = 1;
-                this.gamePaused = true;
+                this.gamePaused = false;
             }
         }
     }
