@@ -244,8 +244,10 @@ namespace UnityEngine
             get
             {
                 Numerics.Quaternion q = rotation;
-                float x = MathF.Asin(Math.Clamp(2 * (q.W * q.X - q.Y * q.Z), -1, 1));
-                float y = MathF.Atan2(2 * (q.W * q.Y + q.X * q.Z), 1 - 2 * (q.X * q.X + q.Y * q.Y));
+                float sinYawCosPitch = 2 * (q.W * q.Y + q.X * q.Z);
+                float cosYawCosPitch = 1 - 2 * (q.X * q.X + q.Y * q.Y);
+                float x = MathF.Atan2(2 * (q.W * q.X - q.Y * q.Z), MathF.Sqrt(sinYawCosPitch * sinYawCosPitch + cosYawCosPitch * cosYawCosPitch));
+                float y = MathF.Atan2(sinYawCosPitch, cosYawCosPitch);
                 float z = MathF.Atan2(2 * (q.W * q.Z + q.X * q.Y), 1 - 2 * (q.X * q.X + q.Z * q.Z));
                 return new Vector3(Degrees(x), Degrees(y), Degrees(z));
             }

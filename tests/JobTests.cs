@@ -208,6 +208,7 @@ public class JobTests : GameTest
                 if (deaths[i] < 0 && !npcs[i].npcCombat.alive)
                 {
                     deaths[i] = Time.time;
+                    Assert.InRange(deaths[i] % 10, 0, 0.25f);
                     places[i] = npcs[i].transform.position;
                     Assert.Contains(npcs[i].transform.eulerAngles.x + npcs[i].transform.eulerAngles.z, new[] { 90f, 270f });
                     Assert.Null(Find(npcs[i].name + "/StatusSprite(Clone)"));
