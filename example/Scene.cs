@@ -29,7 +29,6 @@ public static class Scene
         kenny.kenny = true;
 
         NpcController sceneNpc = Npc("Npc1", null, new Vector3(6, 0, 6));
-        Faces(sceneNpc.transform);
         NpcController sceneKenny = Npc("Kenny", null, new Vector3(-6, 0, 6));
         sceneKenny.kenny = true;
         foreach (NpcController npc in new[] { npc1, npc2, kenny, sceneNpc, sceneKenny })
@@ -160,6 +159,7 @@ public static class Scene
     private static NpcController Npc(string name, Transform parent, Vector3 position)
     {
         GameObject npc = Place(new GameObject(name, typeof(Collider), typeof(Animator), typeof(NpcController)), position, "Untagged");
+        Faces(npc.transform);
         npc.transform.SetParent(parent);
         return npc.GetComponent<NpcController>();
     }

@@ -15,15 +15,15 @@ public class NpcMovement
     private int actionTimeInMiliSec;
 
     /// <summary>
-    /// The face objects are found by an absolute scene path under "Npc1", so every instance
-    /// resolves the same faces.
+    /// The face objects are found under this NPC's own transform, so each instance changes its
+    /// own faces.
     /// </summary>
     public NpcMovement(Transform npcTransform)
     {
         this.npcTransform = npcTransform;
-        idleFace = GameObject.Find("Npc1/LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceIdle");
-        runFace = GameObject.Find("Npc1/LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceRun");
-        jumpFace = GameObject.Find("Npc1/LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceJump");
+        idleFace = npcTransform.Find("LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceIdle")?.gameObject;
+        runFace = npcTransform.Find("LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceRun")?.gameObject;
+        jumpFace = npcTransform.Find("LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceJump")?.gameObject;
 
         // Values 0..4; 4 falls to the default case, so falling forward (90 on x) is twice as
         // likely as each other pose.

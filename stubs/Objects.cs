@@ -258,6 +258,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// A child by name, or by path down from this one, active or not; null when missing.
+        /// </summary>
+        public Transform Find(string path)
+        {
+            Transform found = this;
+            foreach (string name in path.Split('/'))
+            {
+                found = found?.children.FirstOrDefault(x => x.gameObject.name == name);
+            }
+            return found;
+        }
+
         public Transform GetChild(int index)
         {
             return children[index];

@@ -195,6 +195,12 @@ public class JobTests : GameTest
         {
             Play("wait 0.017");
             animations.Add(Part<Animator>("Npc1").integers["NpcCurrentAnimation"]);
+            // Each NPC shows the run face when its own animation is the run.
+            foreach (NpcController npc in npcs)
+            {
+                Transform runFace = npc.transform.Find("LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceRun");
+                Assert.Equal(npc.GetComponent<Animator>().integers["NpcCurrentAnimation"] == 1, runFace.gameObject.activeSelf);
+            }
         }
         Assert.Equal(new[] { 0, 1 }, animations.OrderBy(x => x));
         Assert.NotEqual(start.ToString(), npcs[0].transform.position.ToString());
