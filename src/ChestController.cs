@@ -20,6 +20,8 @@ public class ChestController : MonoBehaviour
 
     private bool chestMenuOpen;
     private bool blockUnpause;
+    // Kept by the physics steps so that E is read once a frame in Update.
+    private bool chestInRange;
 
     // Start is called before the first frame update
     void Start()
@@ -50,6 +52,20 @@ public class ChestController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // No physics step runs while time is stopped, so no new chest can be opened while the
+        // menu is up. Checked first, as the physics step ran before Update.
+        if (chestInRange && Time.timeScale > 0 && Input.GetKeyDown(KeyCode.E))
+        {
+            canvasManager.DeactivateCanvas(ingameInstructions);
+            ChangeMenuItems();
+            canvasManager.ActivateCanvas(chestMenu);
+
+            chestMenuOpen = true;
+            blockUnpause = true;
+
+            // Stops time until the menu is closed with E below.
+            Time.timeScale = 0;
+        }
         if (chestMenuOpen)
         {
             if (Input.GetKeyDown(KeyCode.T))
@@ -76,8 +92,7 @@ public class ChestController : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs once per physics step and stops while timeScale is 0, so no new chest can be opened
-    /// while the menu is up.
+    /// Runs once per physics step and stops while timeScale is 0.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
@@ -86,18 +101,7 @@ public class ChestController : MonoBehaviour
             // Keeps the chest in range so the menu and GetAllItems act on it.
             items = other.transform.GetComponentInParent<Items>();
             canvasManager.ActivateCanvas(ingameInstructions);
-            if (Input.GetKeyDown(KeyCode.E))
-            {
-                canvasManager.DeactivateCanvas(ingameInstructions);
-                ChangeMenuItems();
-                canvasManager.ActivateCanvas(chestMenu);
-
-                chestMenuOpen = true;
-                blockUnpause = true;
-
-                // Stops time until the menu is closed with E in Update.
-                Time.timeScale = 0;
-            }
+            chestInRange = true;
         }
     }
 
@@ -106,6 +110,7 @@ public class ChestController : MonoBehaviour
     void OnTriggerExit()
     {
         canvasManager.DeactivateCanvas(ingameInstructions);
+        chestInRange = false;
     }
 
     private void ClearMenu()

@@ -7,11 +7,23 @@ public class DoorController : MonoBehaviour
 {
     private CanvasType ingameInstructions;
     public CanvasManager canvasManager;
+    // The door in range, kept by the physics steps so that E is read once a frame in Update.
+    private Animator door;
 
     // Start is called before the first frame update
     void Start()
     {
         ingameInstructions = CanvasType.IngameInstructions;
+    }
+
+    void Update()
+    {
+        // No physics step runs while time is stopped, so no door is used then.
+        if (door && Time.timeScale > 0 && Input.GetKeyDown(KeyCode.E))
+        {
+            // One trigger name is used for both opening and closing.
+            door.SetTrigger("OpenCloseDoor");
+        }
     }
 
     void OnTriggerStay(Collider other)
@@ -20,12 +32,7 @@ public class DoorController : MonoBehaviour
         {
             canvasManager.ActivateCanvas(ingameInstructions);
             // The Animator sits on a parent of the door's collider.
-            Animator anim = other.GetComponentInParent<Animator>();
-            if (Input.GetKeyDown(KeyCode.E))
-            {
-                // One trigger name is used for both opening and closing.
-                anim.SetTrigger("OpenCloseDoor");
-            }
+            door = other.GetComponentInParent<Animator>();
         }
     }
 
@@ -37,6 +44,7 @@ public class DoorController : MonoBehaviour
         if (other.tag == "Door")
         {
             canvasManager.DeactivateCanvas(ingameInstructions);
+            door = null;
         }
     }
 }

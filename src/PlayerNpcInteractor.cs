@@ -9,6 +9,8 @@ public class PlayerNpcInteractor : MonoBehaviour
     private CanvasType ingameInstructionsFriend = CanvasType.IngameInstructionsFriend;
     private CanvasType ingameInstructionsVacine = CanvasType.IngameInstructionsVacine;
     private PlayerInventory playerInventory;
+    // The NPC in range, kept by the physics steps so that V and F are read once a frame in Update.
+    private NpcController npcInRange;
 
     void Start()
     {
@@ -18,6 +20,39 @@ public class PlayerNpcInteractor : MonoBehaviour
 
     void Update()
     {
+        // No physics step runs while time is stopped, so no NPC is met then.
+        if (npcInRange && Time.timeScale > 0)
+        {
+            NpcFriendManager npcFriendManager = npcInRange.npcFriendManager;
+            NpcVacine npcVacinationManager = npcInRange.npcVacine;
+            if (Input.GetKeyDown(KeyCode.V) && npcFriendManager.IsFriend && !npcVacinationManager.vacinated)
+            {
+                if(ItemInInventory("Vacina"))
+                {
+                    // The flag is cleared before the NPC is replaced, so this NPC cannot also
+                    // take the friend branch further down.
+                    npcFriendManager.IsFriend = false;
+                    npcVacinationManager.CreateNewCharacter(1);
+                    npcInRange.DestroyCharacter();
+                    playerQuestsManager.CompleteQuest("0006");
+                    playerInventory.RemoveItem("Vacina");
+                    canvasManager.DeactivateCanvas(ingameInstructionsVacine);
+                }
+            }
+            if (Input.GetKeyDown(KeyCode.F) && !npcFriendManager.IsFriend)
+            {
+                if (ItemInInventory(npcFriendManager.desiredItem.name))
+                {
+                    npcFriendManager.BecomeFriend();
+                    playerQuestsManager.CompleteQuest("0003");
+                    // The desired item is removed only after the check above confirmed the
+                    // player holds it.
+                    playerInventory.RemoveItem(npcFriendManager.desiredItem.name);
+                    canvasManager.DeactivateCanvas(ingameInstructionsFriend);
+                }
+
+            }
+        }
         if (Input.GetKeyDown(KeyCode.Y))
         {
             playerInventory.RemoveItem("Vacina");
@@ -25,8 +60,8 @@ public class PlayerNpcInteractor : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs each physics step while touching an NPC; key presses are read here, so GetKeyDown can
-    /// be missed when no physics step runs on that frame.
+    /// Runs each physics step while touching an NPC: shows the prompts and keeps the NPC for
+    /// Update, which reads the keys.
     /// </summary>
     private void OnTriggerStay(Collider other)
     {
@@ -47,34 +82,7 @@ public class PlayerNpcInteractor : MonoBehaviour
                 {
                     canvasManager.ActivateCanvas(ingameInstructionsVacine);
                 }
-
-                if (Input.GetKeyDown(KeyCode.V) && npcFriendManager.IsFriend && !npcVacinationManager.vacinated)
-                {
-                    if(ItemInInventory("Vacina"))
-                    {
-                        // The flag is cleared before the NPC is replaced, so this NPC cannot also
-                        // take the friend branch further down.
-                        npcFriendManager.IsFriend = false;
-                        npcVacinationManager.CreateNewCharacter(1);
-                        npcCompleteController.DestroyCharacter();
-                        playerQuestsManager.CompleteQuest("0006");
-                        playerInventory.RemoveItem("Vacina");
-                        canvasManager.DeactivateCanvas(ingameInstructionsVacine);
-                    }
-                }
-                if (Input.GetKeyDown(KeyCode.F) && !npcFriendManager.IsFriend)
-                {
-                    if (ItemInInventory(npcFriendManager.desiredItem.name))
-                    {
-                        npcFriendManager.BecomeFriend();
-                        playerQuestsManager.CompleteQuest("0003");
-                        // The desired item is removed only after the check above confirmed the
-                        // player holds it.
-                        playerInventory.RemoveItem(npcFriendManager.desiredItem.name);
-                        canvasManager.DeactivateCanvas(ingameInstructionsFriend);
-                    }
-
-                }
+                npcInRange = npcCompleteController;
             }
         }
     }
@@ -86,7 +94,7 @@ public class PlayerNpcInteractor : MonoBehaviour
     {
         canvasManager.DeactivateCanvas(ingameInstructionsFriend);
         canvasManager.DeactivateCanvas(ingameInstructionsVacine);
-
+        npcInRange = null;
     }
 
     private bool ItemInInventory(string desiredItemName)

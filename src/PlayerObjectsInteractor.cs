@@ -4,6 +4,8 @@ public class PlayerObjectsInteractor : MonoBehaviour
 {
     public CanvasManager canvasManager;
     private CanvasType ingameInstructions;
+    // The object in range, kept by the physics steps so that E is read once a frame in Update.
+    private Collider interactable;
 
     void Start()
     {
@@ -12,7 +14,11 @@ public class PlayerObjectsInteractor : MonoBehaviour
     
     void Update()
     {
-        
+        // No physics step runs while time is stopped, so nothing is used then.
+        if (interactable && Time.timeScale > 0 && Input.GetKeyDown(KeyCode.E))
+        {
+            interactable.GetComponentInParent<IInteractableObject>().TriggerInteraction(gameObject);
+        }
     }
 
     /// <summary>
@@ -23,15 +29,13 @@ public class PlayerObjectsInteractor : MonoBehaviour
         if (other.tag == "Interaction")
         {
             canvasManager.ActivateCanvas(ingameInstructions);
-            if (Input.GetKeyDown(KeyCode.E))
-            {
-                other.GetComponentInParent<IInteractableObject>().TriggerInteraction(gameObject);
-            }
+            interactable = other;
         }
     }
 
     private void OnTriggerExit()
     {
         canvasManager.DeactivateCanvas(ingameInstructions);
+        interactable = null;
     }
 }

@@ -14,6 +14,8 @@ public class PlayerQuestsManager : MonoBehaviour
     private float questCompletedCounter = 0;
     private float questCompletedMaxCounter = 5;
     private bool deactivateQuestCompleteCanvas;
+    // The quest spot in range, kept by the physics steps so that E is read once a frame in Update.
+    private QuestController questSpot;
 
     void Start()
     {
@@ -22,6 +24,11 @@ public class PlayerQuestsManager : MonoBehaviour
 
     void Update()
     {
+        // No physics step runs while time is stopped, so no quest spot is used then.
+        if (questSpot && Time.timeScale > 0 && Input.GetKeyDown(KeyCode.E))
+        {
+            CompleteQuest(questSpot.questId);
+        }
         showQuestCompletedCanvas();
     }
 
@@ -55,12 +62,8 @@ public class PlayerQuestsManager : MonoBehaviour
     {
         if (other.tag == "Quest")
         {
-            QuestController questInteraction = other.GetComponentInParent<QuestController>();
+            questSpot = other.GetComponentInParent<QuestController>();
             canvasManager.ActivateCanvas(ingameInstructions);
-            if (Input.GetKeyDown(KeyCode.E))
-            {
-                CompleteQuest(questInteraction.questId);
-            }
         }
         // Party zones complete as soon as they are touched, with no key press.
         if (other.tag == "Party") //party não precisa de interação
@@ -73,6 +76,7 @@ public class PlayerQuestsManager : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
         canvasManager.DeactivateCanvas(ingameInstructions);
+        questSpot = null;
         if (other.tag == "Home")
         {
             QuestController questInteraction = other.GetComponentInParent<QuestController>();
