@@ -122,14 +122,11 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Find(string name)
         {
-            string[] path = name.Split('/');
-            foreach (GameObject root in all.Where(x => x.name == path[0] && (path.Length == 1 || x.transform.parent == null)))
+            int slash = name.IndexOf('/');
+            string first = slash < 0 ? name : name.Substring(0, slash);
+            foreach (GameObject root in all.Where(x => x.name == first && (slash < 0 || x.transform.parent == null)))
             {
-                Transform found = root.transform;
-                for (int i = 1; i < path.Length && found != null; i++)
-                {
-                    found = found.children.FirstOrDefault(x => x.gameObject.name == path[i]);
-                }
+                Transform found = slash < 0 ? root.transform : root.transform.Find(name.Substring(slash + 1));
                 if (found != null && found.gameObject.activeInHierarchy)
                 {
                     return found.gameObject;

@@ -10,7 +10,8 @@ using Xunit;
 /// </summary>
 public class JobTests : GameTest
 {
-    private const string Head = "Player/LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/";
+    private const string HeadPath = "LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/";
+    private const string Head = "Player/" + HeadPath;
 
     [Fact]
     public void MoveWalksTurnsJumpsAndFreesTheCursorWhenPaused()
@@ -198,7 +199,7 @@ public class JobTests : GameTest
             // Each NPC shows the run face when its own animation is the run.
             foreach (NpcController npc in npcs)
             {
-                Transform runFace = npc.transform.Find("LegoCharacter_Idle/Armature/Root/Spine1/Spine2/Neck/Head/GEO_FaceRun");
+                Transform runFace = npc.transform.Find(HeadPath + "GEO_FaceRun");
                 Assert.Equal(npc.GetComponent<Animator>().integers["NpcCurrentAnimation"] == 1, runFace.gameObject.activeSelf);
             }
         }
