@@ -12,7 +12,7 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 	{
 		this._image = base.GetComponent<Image>();
 		Texture2D texture = this._image.sprite.texture;
-		bool flag = false;
+		bool textureUnreadable = false;
 		if (texture != null)
 		{
 			try
@@ -24,14 +24,14 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 			catch (UnityException ex)
 			{
 				Debug.LogError(ex.Message);
-				flag = true;
+				textureUnreadable = true;
 			}
 		}
 		else
 		{
-			flag = true;
+			textureUnreadable = true;
 		}
-		if (flag)
+		if (textureUnreadable)
 		{
 			Debug.LogError("This script need an Image with a readbale Texture2D to work.");
 		}
@@ -39,17 +39,17 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 
 	public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
 	{
-		Vector2 vector;
-		RectTransformUtility.ScreenPointToLocalPointInRectangle(this._image.rectTransform, sp, eventCamera, out vector);
+		Vector2 localPoint;
+		RectTransformUtility.ScreenPointToLocalPointInRectangle(this._image.rectTransform, sp, eventCamera, out localPoint);
 		Vector2 pivot = this._image.rectTransform.pivot;
 		// Local point plus pivot gives 0..1 across the rect. With pivot 0.5, the centre (0,0) maps
 		// to (0.5,0.5).
-		Vector2 vector2 = new Vector2(pivot.x + vector.x / this._image.rectTransform.rect.width, pivot.y + vector.y / this._image.rectTransform.rect.height);
+		Vector2 normalizedPoint = new Vector2(pivot.x + localPoint.x / this._image.rectTransform.rect.width, pivot.y + localPoint.y / this._image.rectTransform.rect.height);
 		// Moves into the sprite's pixel rect, which may sit anywhere inside an atlas texture.
-		Vector2 vector3 = new Vector2(this._image.sprite.rect.x + vector2.x * this._image.sprite.rect.width, this._image.sprite.rect.y + vector2.y * this._image.sprite.rect.height);
+		Vector2 texturePoint = new Vector2(this._image.sprite.rect.x + normalizedPoint.x * this._image.sprite.rect.width, this._image.sprite.rect.y + normalizedPoint.y * this._image.sprite.rect.height);
 		// Divides by texture size to get the UV that GetPixelBilinear expects.
-		vector3.x /= this._image.sprite.texture.width;
-		vector3.y /= this._image.sprite.texture.height;
-		return this._image.sprite.texture.GetPixelBilinear(vector3.x, vector3.y).a > 0.1f;
+		texturePoint.x /= this._image.sprite.texture.width;
+		texturePoint.y /= this._image.sprite.texture.height;
+		return this._image.sprite.texture.GetPixelBilinear(texturePoint.x, texturePoint.y).a > 0.1f;
 	}
 }
