@@ -48,7 +48,7 @@ public class NpcFriendManager
     private ItemAvailable GetRandomItem()
     {
         Items items;
-        System.Collections.Generic.List<ItemAvailable> item = null;
+        System.Collections.Generic.List<ItemAvailable> itemsAvailableList = null;
         int randomTypeItem = Random.Range(0, 3);
         int randomItem;
         if (randomTypeItem == 0)
@@ -60,22 +60,22 @@ public class NpcFriendManager
             switch (randomItem)
             {
                 case 0:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Alcohol);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Alcohol);
                     break;
                 case 1:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Cereal);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Cereal);
                     break;
                 case 2:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Canned);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Canned);
                     break;
                 case 3:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Soda);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Soda);
                     break;
                 case 4:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Dessert);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Dessert);
                     break;
                 default:
-                    item = items.GetItemsAvailableList(Items.ItemsType.Alcohol);
+                    itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Alcohol);
                     break;
             }
 
@@ -85,7 +85,7 @@ public class NpcFriendManager
             items = npcTransform.gameObject.AddComponent(typeof(ItemsHouse)) as ItemsHouse;
             // Random.Range(0, 1) always returns 0.
             randomItem = Random.Range(0, 1);
-            item = items.GetItemsAvailableList(Items.ItemsType.Bedroom);
+            itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Bedroom);
         }
         else if (randomTypeItem == 2)
         {
@@ -93,17 +93,17 @@ public class NpcFriendManager
             randomItem = Random.Range(0, 1);
             if (randomItem == 0)
             {
-                item = items.GetItemsAvailableList(Items.ItemsType.Hospital);
+                itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Hospital);
             }
             else
             {
-                item = items.GetItemsAvailableList(Items.ItemsType.Hospital);
+                itemsAvailableList = items.GetItemsAvailableList(Items.ItemsType.Hospital);
             }
 
         }
 
         // Throws if the chosen list is empty.
-        return item[Random.Range(0, item.Count)];
+        return itemsAvailableList[Random.Range(0, itemsAvailableList.Count)];
     }
 
     public void DeactivateFriendships()
