@@ -17,23 +17,20 @@ public class NpcVacine
     {
         if (npcTransform)
         {
-            float positionX = npcTransform.position.x;
-            float positionY = npcTransform.position.y;
-            float positionZ = npcTransform.position.z;
             var npc = npcTransform.GetComponent<NpcController>();
             switch (npcType)
             {
                 case 0:
-                    Object.Instantiate(npc.npc1Prefab, new Vector3(positionX, positionY, positionZ), Quaternion.identity);
+                    Object.Instantiate(npc.npc1Prefab, npcTransform.position, Quaternion.identity);
                     break;
                 case 1:
-                    Object.Instantiate(npc.npc2Prefab, new Vector3(positionX, positionY, positionZ), Quaternion.identity);
+                    Object.Instantiate(npc.npc2Prefab, npcTransform.position, Quaternion.identity);
                     break;
                 case 2:
-                    Object.Instantiate(npc.kennyPrefab, new Vector3(positionX, positionY, positionZ), Quaternion.identity);
+                    Object.Instantiate(npc.kennyPrefab, npcTransform.position, Quaternion.identity);
                     break;
                 default:
-                    Object.Instantiate(npc.npc2Prefab, new Vector3(positionX, positionY, positionZ), Quaternion.identity);
+                    Object.Instantiate(npc.npc2Prefab, npcTransform.position, Quaternion.identity);
                     break;
             }
         }
