@@ -9,9 +9,9 @@ public class NpcController : MonoBehaviour
                               
 {
     //Variables to create a box around the npc
-    //the box ishe npc area.
+    //the box is the npc area.
     //when the player get in this area it checks 
-    //if ishe player and if the player has the vacine
+    //if it is the player and if the player has the vacine
     //we use box colider in cubes
     public GameObject triggerCubePrefab;
     private GameObject triggerCube;
@@ -199,8 +199,8 @@ public class NpcController : MonoBehaviour
 
     private void CreateTriggerCube()
     {
-        //this method creates the area area
-        //the area ishe area around the npc thats the player can talk to it
+        //this method creates the npc area
+        //the area is the area around the npc that the player can talk to
         this.triggerCube = Instantiate(this.triggerCubePrefab);
         // Tagged "Npc" and centred on the NPC, marking the area where the player can talk to it.
         this.triggerCube.tag = "Npc";
